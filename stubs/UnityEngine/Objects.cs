@@ -17,7 +17,7 @@ public class Object
 
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
     {
-        GameObject copy = Clone(original.gameObject, null);
+        GameObject copy = Clone(original.gameObject);
         copy.transform.position = position;
         copy.transform.rotation = rotation;
         Engine.Enter(copy);
@@ -28,11 +28,10 @@ public class Object
         return copy.GetComponent<T>();
     }
 
-    private static GameObject Clone(GameObject original, Transform parent)
+    private static GameObject Clone(GameObject original)
     {
         GameObject copy = new GameObject { tag = original.tag };
         copy.transform.position = original.transform.position;
-        parent?.children.Add(copy.transform);
         foreach (Component c in original.components)
         {
             Component n = copy.AddComponent(c.GetType());
@@ -47,7 +46,7 @@ public class Object
         }
         foreach (Transform child in original.transform.children)
         {
-            Clone(child.gameObject, copy.transform);
+            Clone(child.gameObject).transform.SetParent(copy.transform);
         }
         return copy;
     }
