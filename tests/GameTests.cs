@@ -98,13 +98,15 @@ public class GameTests
     }
 
     [Fact]
-    public void BrokenPiecesFadeOverTheirLastSecond()
+    public void BrokenPiecesFadeOverTheirLastSecondThenGo()
     {
         Play("start", "block 0", "frames 49");
         BrokenBlock broken = Game.Find<BrokenBlock>()[0];
         Assert.All(broken.sprites, p => Assert.Equal(1, p.color.a));
         Play("frames 75");
         Assert.All(broken.sprites, p => Assert.Equal(0.5f, p.color.a, 0.001f));
+        Play("frames 26");
+        Assert.Empty(Game.Find<BrokenBlock>());
     }
 
     [Fact]

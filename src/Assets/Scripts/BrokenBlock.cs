@@ -30,6 +30,10 @@ public class BrokenBlock : MonoBehaviour
                 s.color = new Color(s.color.r, s.color.g, s.color.b, time_to_destroy);
             }
         }
+        if(time_to_destroy <= 0f)
+        {
+            Destroy(gameObject);
+        }
     }
 
     public void HitEmitation(float ball_speed, Vector2 ball_pos)
