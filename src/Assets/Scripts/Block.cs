@@ -29,7 +29,7 @@ public class Block : MonoBehaviour
             {
                 s.color = sprite_r.color;
             }
-            broken_block.HitEmitation(ball.speed, ball.transform.position);
+            broken_block.Scatter(ball.speed, ball.transform.position);
 
             Destroy(gameObject);
         }

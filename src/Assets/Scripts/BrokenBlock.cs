@@ -36,7 +36,7 @@ public class BrokenBlock : MonoBehaviour
         }
     }
 
-    public void HitEmitation(float ball_speed, Vector2 ball_pos)
+    public void Scatter(float ball_speed, Vector2 ball_pos)
     {
         foreach(Rigidbody2D rig in rigs)
         {
