@@ -22,7 +22,7 @@ public class Ball : MonoBehaviour
     {
         rig.velocity = transform.up * speed;
     }
-    public void FixTheBug(BoundsType bt)
+    public void ResetIfPast(BoundsType bt)
     {
         if(bt == BoundsType.Left && transform.position.x < -5f)
         {

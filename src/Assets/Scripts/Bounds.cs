@@ -40,7 +40,7 @@ public class Bounds : MonoBehaviour
         Ball ball;
         if (collision.gameObject.TryGetComponent<Ball>(out ball))
         {
-            ball.FixTheBug(boundType);
+            ball.ResetIfPast(boundType);
         }
     }
     private void OnTriggerStay2D(Collider2D collision)
@@ -48,7 +48,7 @@ public class Bounds : MonoBehaviour
         Ball ball;
         if (collision.gameObject.TryGetComponent<Ball>(out ball))
         {
-            ball.FixTheBug(boundType);
+            ball.ResetIfPast(boundType);
         }
     }
 }
